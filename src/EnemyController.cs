@@ -88,6 +88,9 @@ public class EnemyController : MonoBehaviour {
 			Instantiate(partDeath, father.transform.position,father.transform.rotation);
 			Instantiate(coins, new Vector3(father.transform.position.x,father.transform.position.y + 1.5f,father.transform.position.z),father.transform.rotation);
 			Destroy(father);
+			if(spawFather){
+				spawFather.GetComponent<SpawnPoint>().reduceEnemys();
+			}
 		}
 		
 		if(!attackTime){

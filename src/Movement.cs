@@ -497,6 +497,7 @@ public class Movement : MonoBehaviour {
 		g.transform.parent = transform;
 		g.rigidbody.isKinematic= true;
 		g.collider.enabled = false;
+		g.GetComponent<GrabableRigidbody>().grabed = true;
 		hasGrabed = true;
 		grb = g;
 		//FIM
@@ -507,6 +508,7 @@ public class Movement : MonoBehaviour {
 		g.rigidbody.useGravity = true;
 		g.rigidbody.isKinematic = false;
 		g.transform.collider.enabled = true;
+		g.GetComponent<GrabableRigidbody>().grabed = false;
 		hasGrabed = false;
 		canGrabAgain = false;
 		StartCoroutine("CanGrabAgain");
