@@ -16,7 +16,7 @@ public class iTween : MonoBehaviour
 	Hashtable args;
 	Kind kind;
 	float time, delay, elapsed;
-	bool started, finished, ignoreTimeScale, local, orient;
+	bool begun, finished, ignoreTimeScale, local, orient;
 	EaseType ease;
 	Vector3[] points;
 	float[] lengths;
@@ -102,7 +102,7 @@ public class iTween : MonoBehaviour
 
 	void Begin()
 	{
-		started = true;
+		begun = true;
 		if (kind == Kind.Move) {
 			Transform[] path = args["path"] as Transform[];
 			points = path == null ? new[] { Position, Target(Position, args) } : new Vector3[path.Length + 1];
@@ -127,7 +127,7 @@ public class iTween : MonoBehaviour
 		if (finished) return;
 		elapsed += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		if (elapsed < delay) return;
-		if (!started) Begin();
+		if (!begun) Begin();
 		float t = time <= 0 ? 1 : Mathf.Clamp01((elapsed - delay) / time);
 		Apply(Ease(t));
 		if (t < 1) return;

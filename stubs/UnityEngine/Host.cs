@@ -40,6 +40,9 @@ namespace UnityEngine
 			LevelLoaded = null;
 			PlayerPrefs.DeleteAll();
 			Input.held.Clear();
+			Input.downFrame.Clear();
+			Input.upFrame.Clear();
+			Input.mouseUpFrame = Input.mouseDownFrame = -1;
 			Input.axes.Clear();
 			Input.touches = new Touch[0];
 			mouseOnScreen = false;
