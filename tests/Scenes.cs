@@ -21,13 +21,14 @@ public static class Scenes
 		Host.Output = null;
 	}
 
-	// Loads a stage named name (a "1" in it makes it a samurai stage) with everything the player's scripts look up.
+	// Loads a stage named name (a "1" in it makes it a samurai stage) with everything the player's scripts
+	// look up, and lets the first second pass (the player hops once at the start: its last jump press is at 0).
 	public static void Stage(string name)
 	{
 		Host.RegisterScene(name, BuildStage);
 		Application.LoadLevel(name);
 		Host.Step();
-		Host.Run(0.2f);
+		Host.Run(1);
 	}
 
 	static void BuildStage()
@@ -49,6 +50,7 @@ public static class Scenes
 		GameObject male = Model("Samurai", "M"), female = Model("Ninja", "F");
 		Host.Blank("Trail").AddComponent<Trail>().transform.parent = player.transform;
 		movement = Host.Fill(player.AddComponent<Movement>());
+		movement.isControllable = true;
 		movement.jumpKey = KeyCode.Space;
 		movement.moveSpeed = 2;
 		movement.bulletPos = Child("BulletPos", player, new Vector3(0, 0.5f, 0.3f));
