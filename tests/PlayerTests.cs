@@ -127,3 +127,100 @@ public class PlayerTests
 		Assert.False(box.rigidbody.isKinematic);
 	}
 }
+
+public class OlderControllerTests
+{
+	[Fact]
+	public void MovementV1RunsJumpsAlongItsCurveSwingsGrabsAndReloads()
+	{
+		Scenes.Reset();
+		int loads = 0;
+		Host.LevelLoaded += name => loads++;
+		MovementV1 v1 = null;
+		Host.RegisterScene("Level1_old", () => {
+			Scenes.Box("Ground", new Vector3(0, -0.5f, 0), new Vector3(100, 1, 100), false).tag = "Ground";
+			GameObject cam = new GameObject("Main Camera");
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			GameObject player = Scenes.Box("Player", new Vector3(0, 0.5f, 0), Vector3.one, false);
+			player.AddComponent<Rigidbody>();
+			GameObject model = new GameObject("Model"), other = new GameObject("Other");
+			model.transform.parent = player.transform;
+			other.transform.parent = player.transform;
+			Animation animation = model.AddComponent<Animation>();
+			foreach (string clip in new[] { "attack_melee", "attack_melee_run", "run", "push", "jump", "idle" })
+				animation.AddClip(new AnimationClip(clip, 0.5f), clip);
+			SceneMaster sm = new GameObject("SceneMaster").AddComponent<SceneMaster>();
+			sm.tag = "SceneMaster";
+			sm.maleModel = model;
+			sm.femaleModel = other;
+			sm.maleMeleeWeapon = Host.Blank("Sword");
+			sm.maleRangedWeapon = Host.Blank("Gun");
+			v1 = player.AddComponent<MovementV1>();
+			v1.atackKey = KeyCode.Z;
+			v1.grabItemKey = KeyCode.C;
+			v1.movementSpeed = 2;
+			v1.jumpHeight = 1;
+			v1.jumpCurve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.3f, 1));
+			v1.groundRayDistance = 0.6f;
+		});
+		Application.LoadLevel("Level1_old");
+		Host.Run(0.5f);
+		Transform p = v1.transform;
+		Assert.True(v1.grounded);
+
+		Host.SetAxis("Vertical", 1);
+		Host.Run(0.5f);
+		Host.SetAxis("Vertical", 0);
+		Host.Run(0.1f);
+		Assert.InRange(p.position.z, 0.9f, 1.2f);
+		Assert.True(v1.model.animation.IsPlaying("idle"));
+
+		Host.Press(KeyCode.Space);
+		Host.Run(0.3f);
+		Assert.InRange(p.position.y, 1.3f, 1.55f);
+		Host.Run(1);
+		Assert.Equal(0.5f, p.position.y, 2);
+
+		Host.Press(KeyCode.Z);
+		Assert.True(v1.atacking);
+		Assert.True(v1.model.animation.IsPlaying("attack_melee"));
+		Host.Run(0.6f);
+		Assert.False(v1.atacking);
+
+		GameObject crate = Scenes.Box("Crate", p.position + new Vector3(0, -0.25f, 0.6f), new Vector3(0.4f, 0.4f, 0.4f), false);
+		crate.layer = LayerMask.NameToLayer("Grabbable");
+		crate.AddComponent<Rigidbody>();
+		Host.Press(KeyCode.C);
+		Assert.Same(p, crate.transform.parent);
+		Host.Run(0.3f);
+		Host.Press(KeyCode.C);
+		Assert.Null(crate.transform.parent);
+
+		Host.Press(KeyCode.U);
+		Assert.Equal(2, loads);
+		Assert.Empty(Host.Errors);
+	}
+
+	[Fact]
+	public void TouchStickMovesTheCharacterControllerRelativeToTheCamera()
+	{
+		Scenes.Reset();
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		VCAnalogJoystickBase stick = new GameObject("stick").AddComponent<VCAnalogJoystickBase>();
+		stick.vcName = "stick";
+		GameObject mover = new GameObject("Mover");
+		mover.AddComponent<CharacterController>();
+		mover.AddComponent<Move>();
+		stick.AxisX = 1;
+		Host.Run(1);
+		Assert.InRange(mover.transform.position.x, 0.95f, 1.05f);
+		cam.transform.rotation = Quaternion.Euler(0, 90, 0);
+		stick.AxisX = 0;
+		stick.AxisY = 1;
+		Host.Run(1);
+		Assert.InRange(mover.transform.position.x, 1.95f, 2.05f);
+	}
+}

@@ -39,6 +39,8 @@ public static class Scenes
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		camera.transform.position = new Vector3(0, 2, -6);
+		camera.AddComponent<CameraFollow>();
+		Host.Fill(camera.AddComponent<CameraItens>());
 
 		player = new GameObject("Player");
 		player.tag = "Player";
@@ -50,6 +52,7 @@ public static class Scenes
 		GameObject male = Model("Samurai", "M"), female = Model("Ninja", "F");
 		Host.Blank("Trail").AddComponent<Trail>().transform.parent = player.transform;
 		movement = Host.Fill(player.AddComponent<Movement>());
+		movement.grb = movement.model = null;
 		movement.isControllable = true;
 		movement.jumpKey = KeyCode.Space;
 		movement.moveSpeed = 2;
@@ -138,6 +141,14 @@ public static class Scenes
 		GameObject go = Box(tag, player.transform.position + new Vector3(0, 0.5f, 0), new Vector3(0.5f, 0.5f, 0.5f), true);
 		go.tag = tag;
 		Host.Step();
+		return go;
+	}
+
+	// A mouse button in front of the camera, the kind that the popups' raycasts look for.
+	public static GameObject Button(string name, float x)
+	{
+		GameObject go = Box(name, camera.transform.position + new Vector3(x, 0, 2), new Vector3(0.3f, 0.3f, 0.1f), false);
+		go.AddComponent<Renderer>();
 		return go;
 	}
 
