@@ -152,6 +152,39 @@ public static class Scenes
 		return go;
 	}
 
+	// An enemy as the game's prefabs join it: a father with the CharacterController, the enemy with its
+	// controller and collider, and its attack area.
+	public static EnemyController Enemy(Vector3 position)
+	{
+		GameObject father = new GameObject("EnemyFather");
+		father.transform.position = position;
+		CharacterController cc = father.AddComponent<CharacterController>();
+		cc.center = new Vector3(0, 0.5f, 0);
+		cc.radius = 0.3f;
+		cc.height = 1;
+		GameObject enemy = Box("Enemy", position + new Vector3(0, 0.5f, 0), new Vector3(0.6f, 1, 0.6f), false);
+		enemy.tag = "Enemy";
+		enemy.transform.parent = father.transform;
+		enemy.AddComponent<Animator>();
+		enemy.AddComponent<AudioSource>();
+		EnemyController ec = Host.Fill(enemy.AddComponent<EnemyController>());
+		ec.father = father;
+		ec.spawFather = null;
+		ec.porcentagemParaIniciarAtk = 100;
+		ec.areaAttack = Box("AttackArea", position + new Vector3(0, 0.5f, 0), new Vector3(2, 1, 2), true);
+		ec.areaAttack.transform.parent = enemy.transform;
+		ec.areaAttack.AddComponent<EnemyAttack>().enemy = enemy;
+		return ec;
+	}
+
+	// The player's shot, where it meets target.
+	public static GameObject Shoot(GameObject target)
+	{
+		GameObject shot = (GameObject)Object.Instantiate(projectile, target.transform.position, Quaternion.identity);
+		Host.Step();
+		return shot;
+	}
+
 	public static void Press(string button)
 	{
 		buttons[button].Press();
