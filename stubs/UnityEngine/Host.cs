@@ -307,7 +307,7 @@ namespace UnityEngine
 					Component ba = a.body, bb = b.body;
 					if (ba != null && ba == bb) continue;
 					bool touching = a.isTrigger || b.isTrigger
-						? (a.isTrigger && bb != null || b.isTrigger && ba != null) && a.Overlaps(b, 0)
+						? (ba != null || bb != null) && a.Overlaps(b, 0)
 						: (ba is Rigidbody || bb is Rigidbody) && a.Overlaps(b, 0.001f);
 					if (!touching) continue;
 					Tuple<Collider, Collider> pair = Tuple.Create(a, b);

@@ -1,0 +1,206 @@
+using UnityEngine;
+using Xunit;
+
+public class WorldTests
+{
+	public WorldTests()
+	{
+		Scenes.Reset();
+		Scenes.Stage("Level1_samurai");
+	}
+
+	static Transform P { get { return Scenes.player.transform; } }
+
+	static Transform Point(string name, Vector3 position)
+	{
+		Transform t = new GameObject(name).transform;
+		t.position = position;
+		return t;
+	}
+
+	static ParticleHelper Particles()
+	{
+		ParticleHelper helper = new GameObject("ParticleHelper").AddComponent<ParticleHelper>();
+		helper.particles = new[] { Host.Prefab(Host.Blank("Splash")) };
+		return helper;
+	}
+
+	[Fact]
+	public void BossEntranceFliesTheCameraShowsEnemiesAndBossOpensDoorsAndSwitchesMusic()
+	{
+		GameObject cam = new GameObject("BossCamera");
+		cam.AddComponent<Camera>();
+		CameraBossOn show = Host.Fill(cam.AddComponent<CameraBossOn>());
+		show.player = Scenes.player;
+		show.pos3.position = new Vector3(0, 5, 10);
+		show.samuraiEnemyRange1.SetActive(false);
+		show.samuraiBoss.SetActive(false);
+		foreach (GameObject door in new[] { show.door1, show.door2 }) {
+			door.AddComponent<AudioSource>();
+			JapaneseDoor jd = Host.Fill(door.AddComponent<JapaneseDoor>());
+			jd.time = 0.5f;
+			jd.openPoint.transform.position = new Vector3(0, 4, 12);
+		}
+		cam.SetActive(false);
+		SpawnBoss spawn = Scenes.Box("SpawnBoss", new Vector3(0, 0.5f, 3), Vector3.one, true).AddComponent<SpawnBoss>();
+		spawn.cameraBoss = cam.GetComponent<Camera>();
+		spawn.scene = 1;
+		Host.Step();
+
+		P.position = new Vector3(0, 0, 3);
+		Host.Run(1);
+		Assert.True(cam.activeSelf);
+		Assert.False(Scenes.movement.isControllable);
+		Assert.True(spawn == null);
+		Host.Run(5);
+		Assert.Equal(new Vector3(0, 5, 10), cam.transform.position);
+		Assert.True(show.samuraiEnemyRange1.activeSelf);
+		Assert.True(show.samuraiBoss.activeSelf);
+		Assert.Equal(new Vector3(0, 4, 12), show.door1.GetComponent<JapaneseDoor>().model.transform.position);
+		WaitToStartSound music = GameObject.Find("Soundtrack").GetComponent<WaitToStartSound>();
+		Assert.Same(music.sceneBoss, music.audio.clip);
+		Host.Run(3.5f);
+		Assert.False(cam.activeSelf);
+		Assert.True(Scenes.movement.isControllable);
+	}
+
+	[Fact]
+	public void SpaceShipShootsAndTheCannonFiresOnceASecondUntilTheShipDropsItsItem()
+	{
+		GameObject ship = Scenes.Box("Ship", new Vector3(0, 5, 10), new Vector3(2, 2, 2), true);
+		ship.AddComponent<AudioSource>();
+		SpaceShipController sc = Host.Fill(ship.AddComponent<SpaceShipController>());
+		sc.point1 = sc.point2 = sc.point3 = sc.point4 = sc.point5 = ship.transform;
+		sc.bossAlien.renderer.materials = new[] { new Material("a"), new Material("b") };
+		sc.bossShip.renderer.materials = new[] { new Material("a"), new Material("b"), new Material("c") };
+		sc.shipLife = 8;
+
+		GameObject cannon = Scenes.Box("Cannon", new Vector3(0, 0.5f, 3), Vector3.one, true);
+		cannon.tag = "SpaceCannon";
+		ShootSpaceCanon shoot = Host.Fill(cannon.AddComponent<ShootSpaceCanon>());
+		shoot.pivotCannon.transform.position = new Vector3(0, 2, 10);
+		GameObject ball = Host.Prefab(Scenes.Box("CannonBall", Vector3.zero, new Vector3(0.2f, 0.2f, 0.2f), true));
+		ball.tag = "SpaceCannonBall";
+		ball.AddComponent<Rigidbody>().useGravity = false;
+		ball.AddComponent<Bullet>();
+		shoot.bulletShoot = ball;
+		Host.Run(1);
+		Assert.NotEmpty(System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "bullet(Clone)"));
+
+		P.position = new Vector3(0, 0, 3);
+		Host.Run(1.1f);
+		Assert.Equal(1, shoot.planeCommand.renderer.material.color.a, 2);
+		Scenes.Press("Interact");
+		Scenes.Press("Interact");
+		Host.Run(0.3f);
+		Assert.Equal(4, sc.shipLife);
+		Host.Run(0.7f);
+		Scenes.Press("Interact");
+		Host.Run(0.3f);
+		Assert.Equal(0, sc.shipLife);
+		Host.Run(1);
+		Assert.True(ship == null);
+		Assert.NotNull(GameObject.Find("dropItem(Clone)"));
+	}
+
+	[Fact]
+	public void CannonBallsFallInWavesAndExplodeWhereTheyLand()
+	{
+		GameObject ball = Host.Prefab(new GameObject("Ball"));
+		ball.AddComponent<Rigidbody>();
+		ball.AddComponent<SphereCollider>().radius = 0.2f;
+		ball.AddComponent<AudioSource>();
+		Host.Fill(ball.AddComponent<Ball>());
+		GameObject area = Scenes.Box("BallArea", new Vector3(20, 0, 20), new Vector3(4, 1, 4), true);
+		area.AddComponent<CannonBall>().ball = ball;
+		Host.Run(2);
+		GameObject[] balls = System.Array.FindAll(GameObject.FindGameObjectsWithTag("Untagged"), g => g.name == "Ball(Clone)");
+		Assert.Equal(3, balls.Length);
+		foreach (GameObject b in balls) {
+			Assert.Equal(0.2f, b.transform.position.y, 2);
+			Assert.InRange(b.transform.position.x, 18, 22);
+			Assert.True(b.rigidbody.isKinematic);
+		}
+		Assert.NotNull(GameObject.Find("explosion(Clone)"));
+		Host.Run(1.5f);
+		Assert.True(balls[0] == null);
+		Host.Run(2);
+		Assert.NotNull(GameObject.Find("Ball(Clone)"));
+	}
+
+	[Fact]
+	public void CaravelSinksAndIsReplacedAndThePlayersArrivalTurnsOnItsCannons()
+	{
+		Particles();
+		BoatManager bm = new GameObject("BoatManager").AddComponent<BoatManager>();
+		bm.places = new[] { Point("Place0", new Vector3(0, 0, 20)) };
+		bm.caravel = Host.Prefab(new GameObject("Caravel"));
+		bm.caravel.AddComponent<MorteCaravel>().vida = 2;
+		GameObject ship = (GameObject)Object.Instantiate(bm.caravel, bm.places[0].position, Quaternion.identity);
+		ship.GetComponent<MorteCaravel>().bm = bm;
+		GameObject cube = new GameObject("ParticlesCube");
+		cube.transform.parent = ship.transform;
+		cube.AddComponent<AudioSource>().enabled = false;
+		cube.AddComponent<JustSpawnParticle>();
+		Scenes.Box("Arrival", new Vector3(0, 0.5f, 3), Vector3.one, true).AddComponent<LigaTiroCanhao>().caravela1 = ship;
+		Host.Step();
+
+		P.position = new Vector3(0, 0, 3);
+		Host.Step();
+		Assert.True(cube.audio.enabled);
+		Host.Run(5.1f);
+		Assert.NotNull(GameObject.Find("Splash(Clone)"));
+		Assert.True(cube.audio.isPlaying);
+
+		ship.SendMessage("Dmg");
+		ship.SendMessage("Dmg");
+		Host.Run(1);
+		Assert.True(ship.transform.position.y < -5);
+		Host.Run(2.1f);
+		Assert.True(ship == null);
+		GameObject next = GameObject.Find("Caravel(Clone)(Clone)") ?? GameObject.Find("Caravel(Clone)");
+		Assert.NotNull(next);
+		Assert.Equal(new Vector3(0, 0, 20), next.transform.position);
+		Assert.Same(bm, next.GetComponent<MorteCaravel>().bm);
+	}
+
+	[Fact]
+	public void SmallEnemiesTintChaseAndHop()
+	{
+		GameObject minion = Scenes.Box("Minion", new Vector3(3, 0.5f, 3), Vector3.one, false);
+		EnemyMinion em = Host.Fill(minion.AddComponent<EnemyMinion>());
+		GameObject chaser = new GameObject("Chaser");
+		chaser.transform.position = new Vector3(0, 0, 6);
+		chaser.AddComponent<CharacterController>().center = new Vector3(0, 0.5f, 0);
+		Teste1 chase = Host.Fill(chaser.AddComponent<Teste1>());
+		chase.player = Scenes.player;
+		chase.son.AddComponent<Animation>().AddClip(new AnimationClip("run", 1), "run");
+		chase.son.animation.AddClip(new AnimationClip("damage", 0.5f), "damage");
+		chase.damage = new AnimationClip("damage", 0.5f);
+		chase.run = true;
+		GameObject hopper = Scenes.Box("Hopper", new Vector3(-3, 0.5f, 0), Vector3.one, false);
+		hopper.AddComponent<Rigidbody>();
+		hopper.AddComponent<TTTTSE>();
+		Host.Run(0.3f);
+		Assert.True(hopper.transform.position.y > 1);
+		Assert.Equal(Vector3.right, hopper.transform.forward);
+		Assert.True(chaser.transform.position.z < 5.8f);
+		Assert.True(chase.son.animation.IsPlaying("run"));
+
+		minion.transform.position = P.position + new Vector3(0, 0.5f, 0.6f);
+		Host.Step();
+		Assert.Equal(Color.red, em.mesh.renderer.material.color);
+		Host.Run(0.2f);
+		Assert.Equal(Color.white, em.mesh.renderer.material.color);
+
+		float z = P.position.z + 0.8f;
+		chaser.transform.position = new Vector3(0, 0, z);
+		Host.Step();
+		Assert.False(chase.run);
+		Assert.True(chaser.transform.position.z > z);
+		Host.Step();
+		Assert.True(chase.son.animation.IsPlaying("damage"));
+		Host.Run(0.6f);
+		Assert.True(chase.run);
+	}
+}
