@@ -203,4 +203,211 @@ public class WorldTests
 		Host.Run(0.6f);
 		Assert.True(chase.run);
 	}
+
+	[Fact]
+	public void LadderClimbsUpAndOffOnTheActionKey()
+	{
+		GameObject ladder = new GameObject("Ladder");
+		ladder.AddComponent<AudioSource>();
+		Ladder l = Host.Fill(ladder.AddComponent<Ladder>());
+		l.isTouch = false;
+		l.actionKey = KeyCode.E;
+		l.upPoints = new[] { Point("Up0", new Vector3(0, 0, 2.5f)), Point("Up1", new Vector3(0, 3, 2.5f)) };
+		l.exitPoints = new[] { Point("Exit0", new Vector3(0, 3, 3.5f)) };
+		l.upTime = 1;
+		l.exitTime = 0.5f;
+		Scenes.Box("LadderTrigger", new Vector3(0, 0.5f, 2), Vector3.one, true).AddComponent<LadderTrigger>().transform.parent = ladder.transform;
+		Host.Step();
+
+		P.position = new Vector3(0, 0, 2);
+		Host.Step();
+		Assert.True(l.hasPlayer);
+		Host.Press(KeyCode.E);
+		Host.Run(0.3f);
+		Assert.False(Scenes.movement.isControllable);
+		Assert.True(l.playerAnimator.GetBool("LadderClimb"));
+		Host.Run(0.8f);
+		Assert.InRange(P.position.y, 2, 3);
+		Host.Run(0.65f);
+		Assert.Equal(3.5f, P.position.z, 2);
+		Assert.True(Scenes.movement.isControllable);
+		Assert.False(l.playerAnimator.GetBool("LadderJump"));
+		Assert.False(l.hasPlayer);
+	}
+
+	[Fact]
+	public void LadderBomboClimbsOnTheInteractButtonAndThrowsABombThatExplodes()
+	{
+		Particles();
+		GameObject ladder = new GameObject("LadderBombo");
+		ladder.AddComponent<AudioSource>();
+		LadderBombo l = Host.Fill(ladder.AddComponent<LadderBombo>());
+		l.upPoints = new[] { Point("Up0", new Vector3(0, 0, 2.5f)), Point("Up1", new Vector3(0, 3, 2.5f)) };
+		l.exitPoints = new[] { Point("Exit0", new Vector3(0, 3, 3.5f)) };
+		l.bombPoints = new[] { Point("Bomb0", new Vector3(0, 3, 4)), Point("Bomb1", new Vector3(0, 0, 8)) };
+		l.bombTime = 0.5f;
+		l.upTime = 1;
+		l.exitTime = 0.5f;
+		Scenes.Box("LadderTrigger", new Vector3(0, 0.5f, 2), Vector3.one, true).AddComponent<LadderTrigger>().transform.parent = ladder.transform;
+		Host.Step();
+
+		P.position = new Vector3(0, 0, 2);
+		Host.Step();
+		Scenes.Press("Interact");
+		Host.Run(0.5f);
+		GameObject bomb = l.bombReal;
+		Assert.NotNull(bomb);
+		Host.Run(0.3f);
+		Assert.True(bomb == null);
+		Assert.Equal(new Vector3(0, 0, 8), GameObject.Find("Splash(Clone)").transform.position);
+		Host.Run(1);
+		Assert.Equal(3.5f, P.position.z, 2);
+		Assert.True(Scenes.movement.isControllable);
+	}
+
+	[Fact]
+	public void TurningTheWheelRaisesItsObjectAndLetsThePlayerGoAfterItsTurns()
+	{
+		GameObject wheel = new GameObject("Wheel");
+		wheel.transform.position = new Vector3(0, 0, 5);
+		wheel.AddComponent<AudioSource>();
+		for (int i = 1; i <= 4; i++) Scenes.Child("Pos" + i, wheel, new Vector3(0, 0, -1));
+		TurnWheel tw = wheel.AddComponent<TurnWheel>();
+		tw.teclaDeAtivacao = KeyCode.E;
+		tw.teclaDeInteracao = KeyCode.R;
+		tw.nMaxTurns = 1;
+		tw.rotationSpeed = 360;
+		tw.helpEnter = Host.Blank("HelpEnter");
+		tw.helpUse = Host.Blank("HelpUse");
+		TurnWheelActivatedBy gate = Host.Fill(new GameObject("Gate").AddComponent<TurnWheelActivatedBy>());
+		gate.pos2.transform.position = new Vector3(0, 4, 0);
+		tw.activatedObj = gate;
+		Host.Step();
+
+		wheel.SendMessage("SetPlayerEntered", 1);
+		Host.Press(KeyCode.E);
+		Host.Run(0.3f);
+		Assert.Equal(new Vector3(0, 0, 4), P.position);
+		Assert.Same(wheel.transform, P.parent);
+		Assert.False(Scenes.movement.isControllable);
+		Host.KeyDown(KeyCode.R);
+		Host.Run(0.5f);
+		Assert.InRange(gate.model.transform.position.y, 1.5f, 2.5f);
+		Host.Run(0.6f);
+		Host.KeyUp(KeyCode.R);
+		Host.Step();
+		Assert.Equal(1, tw.nTurns);
+		Assert.Equal(4, gate.model.transform.position.y, 2);
+		Assert.Null(P.parent);
+		Assert.True(Scenes.movement.isControllable);
+	}
+
+	[Fact]
+	public void CratesBreakUnderAnAttackingSwordOrAShot()
+	{
+		GameObject crate = Scenes.Box("Crate", new Vector3(3, 0.5f, 3), new Vector3(0.3f, 0.3f, 0.3f), false);
+		Host.Fill(crate.AddComponent<BreakBox>());
+		GameObject other = (GameObject)Object.Instantiate(crate, new Vector3(-3, 0.5f, 3), Quaternion.identity);
+		Host.Step();
+		crate.transform.position = new Vector3(0, 0.5f, 0.5f);
+		Host.Step();
+		Assert.False(crate == null);
+
+		crate.transform.position = new Vector3(3, 0.5f, 3);
+		Host.Press(KeyCode.Z);
+		crate.transform.position = new Vector3(0, 0.5f, 0.5f);
+		Host.Step();
+		Host.Step();
+		Assert.True(crate == null);
+		Assert.NotNull(GameObject.Find("partyBreak(Clone)"));
+		Assert.True(GameObject.Find("coins(Clone)") || GameObject.Find("heart(Clone)"));
+
+		Scenes.Shoot(other);
+		Host.Step();
+		Assert.True(other == null);
+	}
+
+	[Fact]
+	public void ShieldRisesOnEntryAndFallsFiveSecondsAfterLeaving()
+	{
+		GameObject trigger = Scenes.Box("Shield", new Vector3(0, 0.5f, 3), Vector3.one, true);
+		trigger.tag = "RiseShield";
+		trigger.AddComponent<AudioSource>();
+		RiseShield rs = Host.Fill(trigger.AddComponent<RiseShield>());
+		Host.Step();
+		P.position = new Vector3(0, 0, 3);
+		Host.Run(0.6f);
+		Assert.Equal(5, rs.shield.transform.position.y, 2);
+		P.position = Vector3.zero;
+		Host.Run(4.9f);
+		Assert.Equal(5, rs.shield.transform.position.y, 2);
+		Host.Run(0.7f);
+		Assert.Equal(0, rs.shield.transform.position.y, 2);
+	}
+
+	[Fact]
+	public void TeleportMovesThePlayerToItsDestination()
+	{
+		GameObject door = Scenes.Box("Door", new Vector3(0, 0.5f, 3), Vector3.one, true);
+		door.tag = "GoTeleport";
+		door.AddComponent<GoInside>().destination = Point("Inside", new Vector3(10, 0, 10));
+		P.position = new Vector3(0, 0, 3);
+		Host.Step();
+		Assert.Equal(new Vector3(10, 0, 10), P.position);
+	}
+
+	[Fact]
+	public void CrosshairMovesByKeysOrStickNeverOutOfItsArea()
+	{
+		GameObject aim = Host.Blank("Crosshair");
+		MoveableCrosshair mc = aim.AddComponent<MoveableCrosshair>();
+		mc.area = Host.Blank("Area");
+		mc.area.transform.localScale = new Vector3(2, 1, 1);
+		mc.speed = 4;
+		mc.isTouch = false;
+		Host.Step();
+		Assert.False(aim.renderer.enabled);
+		mc.canMove = true;
+		Host.SetAxis("Horizontal", 1);
+		Host.Run(1);
+		Assert.True(aim.renderer.enabled);
+		Assert.InRange(aim.transform.position.x, 1.9f, 2);
+		Host.SetAxis("Horizontal", 0);
+		mc.isTouch = true;
+		Scenes.stick.AxisY = 1;
+		Host.Run(1);
+		Assert.True(aim.transform.position.z > 0.1f);
+		Assert.True(mc.distance < 2);
+	}
+
+	[Fact]
+	public void SmallBehavioursSpinFacePlaceReloadAndVanish()
+	{
+		RotateObject spin = new GameObject("Spin").AddComponent<RotateObject>();
+		spin.rotateSpeed = 90;
+		JustLook look = new GameObject("Look").AddComponent<JustLook>();
+		look.transform.position = new Vector3(0, 2, 4);
+		SceneInstantiate place = new GameObject("Place").AddComponent<SceneInstantiate>();
+		place.objetos = new[] { Host.Prefab(new GameObject("Thing")) };
+		KillMePlease kill = new GameObject("Vanish").AddComponent<KillMePlease>();
+		kill.time = 0.5f;
+		KillMePlease keep = new GameObject("Keep").AddComponent<KillMePlease>();
+		keep.time = 0.5f;
+		keep.needToDie = false;
+		Host.Run(1);
+		Assert.InRange(spin.transform.eulerAngles.z, 88, 92);
+		Assert.Equal(Vector3.back, look.transform.forward);
+		Assert.Equal(new Vector3(150, -150, 150), GameObject.Find("Thing(Clone)").transform.position);
+		Assert.True(kill == null);
+		Assert.False(keep == null);
+
+		new GameObject("TouchReset").AddComponent<TouchReset>();
+		Host.Step();
+		GameObject before = Scenes.player;
+		Host.SetTouches(1);
+		Host.Step();
+		Assert.True(before == null);
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Player"));
+		Assert.Equal("Level1_samurai", Application.loadedLevelName);
+	}
 }
