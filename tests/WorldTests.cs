@@ -204,23 +204,36 @@ public class WorldTests
 		Assert.True(chase.run);
 	}
 
+	// A ladder with its trigger below it, the way LadderTrigger sends its messages up to it.
+	static T Ladder<T>() where T : MonoBehaviour
+	{
+		GameObject ladder = new GameObject(typeof(T).Name);
+		ladder.AddComponent<AudioSource>();
+		Scenes.Box("LadderTrigger", new Vector3(0, 0.5f, 2), Vector3.one, true).AddComponent<LadderTrigger>().transform.parent = ladder.transform;
+		return Host.Fill(ladder.AddComponent<T>());
+	}
+
+	static Transform[] UpPoints { get { return new[] { Point("Up0", new Vector3(0, 0, 2.5f)), Point("Up1", new Vector3(0, 3, 2.5f)) }; } }
+	static Transform[] ExitPoints { get { return new[] { Point("Exit0", new Vector3(0, 3, 3.5f)) }; } }
+
+	static void WalkToLadder()
+	{
+		Host.Step();
+		P.position = new Vector3(0, 0, 2);
+		Host.Step();
+	}
+
 	[Fact]
 	public void LadderClimbsUpAndOffOnTheActionKey()
 	{
-		GameObject ladder = new GameObject("Ladder");
-		ladder.AddComponent<AudioSource>();
-		Ladder l = Host.Fill(ladder.AddComponent<Ladder>());
+		Ladder l = Ladder<Ladder>();
 		l.isTouch = false;
 		l.actionKey = KeyCode.E;
-		l.upPoints = new[] { Point("Up0", new Vector3(0, 0, 2.5f)), Point("Up1", new Vector3(0, 3, 2.5f)) };
-		l.exitPoints = new[] { Point("Exit0", new Vector3(0, 3, 3.5f)) };
+		l.upPoints = UpPoints;
+		l.exitPoints = ExitPoints;
 		l.upTime = 1;
 		l.exitTime = 0.5f;
-		Scenes.Box("LadderTrigger", new Vector3(0, 0.5f, 2), Vector3.one, true).AddComponent<LadderTrigger>().transform.parent = ladder.transform;
-		Host.Step();
-
-		P.position = new Vector3(0, 0, 2);
-		Host.Step();
+		WalkToLadder();
 		Assert.True(l.hasPlayer);
 		Host.Press(KeyCode.E);
 		Host.Run(0.3f);
@@ -239,20 +252,14 @@ public class WorldTests
 	public void LadderBomboClimbsOnTheInteractButtonAndThrowsABombThatExplodes()
 	{
 		Particles();
-		GameObject ladder = new GameObject("LadderBombo");
-		ladder.AddComponent<AudioSource>();
-		LadderBombo l = Host.Fill(ladder.AddComponent<LadderBombo>());
-		l.upPoints = new[] { Point("Up0", new Vector3(0, 0, 2.5f)), Point("Up1", new Vector3(0, 3, 2.5f)) };
-		l.exitPoints = new[] { Point("Exit0", new Vector3(0, 3, 3.5f)) };
+		LadderBombo l = Ladder<LadderBombo>();
+		l.upPoints = UpPoints;
+		l.exitPoints = ExitPoints;
 		l.bombPoints = new[] { Point("Bomb0", new Vector3(0, 3, 4)), Point("Bomb1", new Vector3(0, 0, 8)) };
 		l.bombTime = 0.5f;
 		l.upTime = 1;
 		l.exitTime = 0.5f;
-		Scenes.Box("LadderTrigger", new Vector3(0, 0.5f, 2), Vector3.one, true).AddComponent<LadderTrigger>().transform.parent = ladder.transform;
-		Host.Step();
-
-		P.position = new Vector3(0, 0, 2);
-		Host.Step();
+		WalkToLadder();
 		Scenes.Press("Interact");
 		Host.Run(0.5f);
 		GameObject bomb = l.bombReal;
