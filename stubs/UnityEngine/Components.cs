@@ -20,8 +20,6 @@ namespace UnityEngine
 		Material[] shared = { new Material("Default-Diffuse") };
 		bool instanced;
 
-		public Material sharedMaterial { get { return shared[0]; } set { shared = new[] { value }; instanced = false; } }
-
 		// The renderer's own copy, made the first time it is read, as in Unity.
 		public Material material
 		{

@@ -38,11 +38,11 @@ namespace UnityEngine
 			contacts.Clear();
 			pendingLevel = null;
 			LevelLoaded = null;
-			PlayerPrefs.DeleteAll();
+			PlayerPrefs.ints.Clear();
 			Input.held.Clear();
 			Input.downFrame.Clear();
 			Input.upFrame.Clear();
-			Input.mouseUpFrame = Input.mouseDownFrame = -1;
+			Input.mouseUpFrame = -1;
 			Input.axes.Clear();
 			Input.touches = new Touch[0];
 			mouseOnScreen = false;
@@ -96,14 +96,10 @@ namespace UnityEngine
 		public static void SetTouches(int count) { Input.touches = new Touch[count]; }
 
 		public static void MoveMouse(Vector3 screenPosition) { Input.mousePosition = screenPosition; mouseOnScreen = true; }
-		// Presses and lets go of the mouse button over a point of the screen, one frame each.
+		// Lets go of the mouse button over a point of the screen on the next frame.
 		public static void Click(Vector3 screenPosition)
 		{
 			MoveMouse(screenPosition);
-			Input.mouseHeld = true;
-			Input.mouseDownFrame = Time.frameCount + 1;
-			Step();
-			Input.mouseHeld = false;
 			Input.mouseUpFrame = Time.frameCount + 1;
 			Step();
 		}
@@ -337,7 +333,7 @@ namespace UnityEngine
 		// The collision message goes to the collider's object and to the object of its rigidbody.
 		static void Collide(Collider self, Collider other)
 		{
-			Collision c = new Collision { collider = other, contacts = new[] { new ContactPoint { point = other.Center, otherCollider = other } } };
+			Collision c = new Collision { collider = other, contacts = new[] { new ContactPoint { point = other.Center } } };
 			Send(self.gameObject, "OnCollisionEnter", c, true, false);
 			Rigidbody rb = self.attachedRigidbody;
 			if (rb && rb.gameObject != self.gameObject) Send(rb.gameObject, "OnCollisionEnter", c, true, false);

@@ -38,13 +38,7 @@ namespace UnityEngine
 			go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original) { return Instantiate(original, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Instantiate(original, (Action<GameObject>)(go => { go.transform.position = position; go.transform.rotation = rotation; }));
-		}
-
-		static Object Instantiate(Object original, Action<GameObject> place)
 		{
 			if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
 			Component c = original as Component;
@@ -52,7 +46,8 @@ namespace UnityEngine
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
 			GameObject copy = Cloner.CloneTree(source, null, map);
 			Cloner.CopyComponents(map);
-			if (place != null) place(copy);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			Host.AwakeTree(copy);
 			return c ? map[c] : copy;
 		}

@@ -103,8 +103,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Vector3 point { get; internal set; }
 		public Vector3 moveDirection { get; internal set; }
 	}
 
@@ -144,7 +142,7 @@ namespace UnityEngine
 				collisionFlags = CollisionFlags.Below;
 				fallSpeed = 0;
 				Host.Send(gameObject, "OnControllerColliderHit", new ControllerColliderHit {
-					collider = ground, point = new Vector3(Center.x, top, Center.z), moveDirection = motion.normalized }, true, false);
+					collider = ground, moveDirection = motion.normalized }, true, false);
 			}
 			return collisionFlags;
 		}
@@ -195,15 +193,12 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point;
-		public Collider otherCollider;
 	}
 
 	public class Collision
 	{
 		public Collider collider { get; internal set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
-		public Transform transform { get { return collider.transform; } }
-		public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
 		public ContactPoint[] contacts { get; internal set; }
 	}
 
