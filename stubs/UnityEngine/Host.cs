@@ -128,7 +128,7 @@ namespace UnityEngine
 				if (mb.enabled && mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update", null, false);
 			foreach (MonoBehaviour mb in LiveScripts())
 				foreach (Coroutine co in mb.coroutines.ToArray())
-					if (!co.done && Time.frameCount >= co.resumeFrame && Time.now >= co.wakeTime - 1e-6 && (co.waitFor == null || co.waitFor.done))
+					if (!co.done && Time.frameCount >= co.resumeFrame && Time.now >= co.wakeTime - 1e-6)
 						Advance(co);
 			Simulate(Time.deltaTime);
 			foreach (KeyValuePair<Object, double> d in destroys.ToArray())
@@ -248,7 +248,6 @@ namespace UnityEngine
 				object y = top.Current;
 				co.resumeFrame = Time.frameCount + 1;
 				co.wakeTime = y is WaitForSeconds ? Time.now + ((WaitForSeconds)y).seconds : double.MinValue;
-				co.waitFor = y as Coroutine;
 				return;
 			}
 		}

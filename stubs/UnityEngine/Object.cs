@@ -204,7 +204,6 @@ namespace UnityEngine
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal int resumeFrame;
 		internal double wakeTime = double.MinValue;
-		internal Coroutine waitFor;
 		internal bool done;
 	}
 
