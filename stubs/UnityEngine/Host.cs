@@ -159,9 +159,7 @@ namespace UnityEngine
 		static List<MonoBehaviour> LiveScripts()
 		{
 			List<MonoBehaviour> all = new List<MonoBehaviour>();
-			foreach (GameObject go in Live())
-				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour && !c.destroyed) all.Add((MonoBehaviour)c);
+			foreach (GameObject go in Live()) all.AddRange(ScriptsIn(go, false));
 			return all;
 		}
 
