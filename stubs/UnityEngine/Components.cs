@@ -129,7 +129,6 @@ namespace UnityEngine
 
 		public void AddClip(AnimationClip clip, string newName) { states[newName] = new AnimationState { length = clip.length }; }
 		public AnimationState this[string name] { get { AnimationState s; return states.TryGetValue(name, out s) ? s : null; } }
-		public bool isPlaying { get { return playing != null; } }
 		public bool IsPlaying(string name) { return playing == name; }
 		public bool Play(string name) { if (!states.ContainsKey(name)) return false; playing = name; return true; }
 		public void CrossFade(string name) { Play(name); }

@@ -226,7 +226,6 @@ namespace UnityEngine
 		internal static IEnumerable<Collider> Solids() { return Colliders().FindAll(c => !c.isTrigger); }
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray.origin, ray.direction, out hitInfo, float.PositiveInfinity); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray.origin, ray.direction, out hitInfo, distance); }
 
 		// Hits the nearest collider's bounds; colliders that hold the origin are passed, as in Unity.
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
