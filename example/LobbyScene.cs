@@ -25,7 +25,7 @@ public static class LobbyScene
 		lc.tvScreen = Clickable("TvScreen", 0, 1.3f, 2, null, null);
 		lc.soundOn = Clickable("SoundOn", -0.3f, 1.1f, 1.9f, null, null);
 		lc.soundOff = Clickable("SoundOff", 0.3f, 1.1f, 1.9f, null, null);
-		lc.backButton = Clickable("BackButton", 0, 0.5f, 2, null, null);
+		lc.backButton = Clickable("BackButton", 0, 0.4f, 0.9f, null, null);
 		lc.backButton.SetActive(false);
 
 		// the chapters, below the camera's second place

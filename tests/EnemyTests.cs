@@ -54,7 +54,7 @@ public class EnemyTests
 		prefab.receiveDmgRange = 100;
 		ia.enemyMelee = Host.Prefab(prefab.father);
 
-		GameObject spawn = Scenes.Box("SpawnPoint", new Vector3(0, 0.5f, 8), new Vector3(4, 1, 4), true);
+		GameObject spawn = Scenes.Box("SpawnPoint", new Vector3(0, 0, 8), new Vector3(4, 1, 4), true);
 		SpawnPoint sp = Host.Fill(spawn.AddComponent<SpawnPoint>());
 		sp.quantitySpawn = 2;
 		sp.timeBetweenSpawn = 0.2f;
@@ -73,6 +73,7 @@ public class EnemyTests
 		GameObject[] wave = GameObject.FindGameObjectsWithTag("Enemy");
 		Assert.Equal(2, wave.Length);
 		Assert.Same(spawn, wave[0].GetComponent<EnemyController>().spawFather);
+		Assert.Equal(0, wave[0].transform.parent.position.y, 2);
 
 		Scenes.Shoot(wave[0]);
 		Host.Step();

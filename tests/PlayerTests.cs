@@ -122,6 +122,10 @@ public class PlayerTests
 		Scenes.Box("Wall", new Vector3(0, 1, 2), new Vector3(4, 2, 0.2f), false);
 		Host.SetAxis("Vertical", 1);
 		Host.Run(1);
+		Host.SetAxis("Vertical", 0);
+		Assert.True(Scenes.movement.hasGrabed);
+		Scenes.Box("Barrel", box.transform.position, new Vector3(0.5f, 0.5f, 0.5f), false).AddComponent<Rigidbody>().useGravity = false;
+		Host.Step();
 		Assert.False(Scenes.movement.hasGrabed);
 		Assert.Null(box.transform.parent);
 		Assert.False(box.rigidbody.isKinematic);

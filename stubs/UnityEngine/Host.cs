@@ -119,11 +119,11 @@ namespace UnityEngine
 
 			foreach (MonoBehaviour mb in LiveScripts())
 				if (!mb.awoken) { mb.awoken = true; Call(mb, "Awake", null, false); }
+			foreach (MonoBehaviour mb in LiveScripts())
+				if (mb.enabled && mb.awoken && !mb.started && !mb.destroyed) { mb.started = true; Call(mb, "Start", null, false); }
 			RaycastHit hover;
 			if (mouseOnScreen && Camera.main && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hover))
 				Send(hover.collider.gameObject, "OnMouseOver", null, false, false);
-			foreach (MonoBehaviour mb in LiveScripts())
-				if (mb.enabled && mb.awoken && !mb.started && !mb.destroyed) { mb.started = true; Call(mb, "Start", null, false); }
 			foreach (MonoBehaviour mb in LiveScripts())
 				if (mb.enabled && mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update", null, false);
 			foreach (MonoBehaviour mb in LiveScripts())
@@ -301,7 +301,7 @@ namespace UnityEngine
 					if (ba != null && ba == bb) continue;
 					bool touching = a.isTrigger || b.isTrigger
 						? (ba != null || bb != null) && a.Overlaps(b, 0)
-						: (ba is Rigidbody || bb is Rigidbody) && a.Overlaps(b, 0.001f);
+						: (Loose(ba) || Loose(bb)) && a.Overlaps(b, 0.001f);
 					if (!touching) continue;
 					Tuple<Collider, Collider> pair = Tuple.Create(a, b);
 					now.Add(pair);
@@ -326,6 +326,9 @@ namespace UnityEngine
 					Send(p.Item2.gameObject, "OnTriggerExit", p.Item1, true, false);
 				}
 		}
+
+		// A Rigidbody that is not kinematic; a collision needs one on either side, as in Unity's collision matrix.
+		static bool Loose(Component body) { Rigidbody rb = body as Rigidbody; return rb != null && !rb.isKinematic; }
 
 		// The collision message goes to the collider's object and to the object of its rigidbody.
 		static void Collide(Collider self, Collider other)

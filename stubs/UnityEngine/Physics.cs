@@ -147,6 +147,15 @@ namespace UnityEngine
 			return collisionFlags;
 		}
 
+		internal override void CopyFrom(Component source, Func<object, object> map)
+		{
+			base.CopyFrom(source, map);
+			CharacterController c = (CharacterController)source;
+			center = c.center;
+			radius = c.radius;
+			height = c.height;
+		}
+
 		// Moves at speed along the ground, with gravity.
 		public bool SimpleMove(Vector3 speed)
 		{
