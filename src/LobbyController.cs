@@ -742,6 +742,8 @@ public class LobbyController : MonoBehaviour {
 			switch(mS) {
 			case MenuState.mainMenu:
 				tvScreen.renderer.material = optionScreen;
+				soundOn.SetActive(true);
+				soundOff.SetActive(true);
 				if(isSoundOn) {
 					soundOn.renderer.enabled = true;
 					soundOff.renderer.enabled = false;

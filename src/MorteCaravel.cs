@@ -35,7 +35,7 @@ public class MorteCaravel : MonoBehaviour
 		if(canAfunda == true)
 		{
 			transform.position -= new Vector3(0,1,0)*Time.deltaTime*8;
-			transform.rotation = Quaternion.Slerp(transform.rotation,Quaternion.Euler(transform.rotation.x,transform.rotation.y,-25),Time.deltaTime*5);
+			transform.rotation = Quaternion.Slerp(transform.rotation,Quaternion.Euler(transform.eulerAngles.x,transform.eulerAngles.y,-25),Time.deltaTime*5);
 		}
 	}
 	

@@ -150,13 +150,13 @@ public class TurnWheel : MonoBehaviour
 		Vector3 calcRot = transform.rotation.eulerAngles;
 		calcRot.y = calcRot.y + Time.deltaTime * rotationSpeed;
 		transform.rotation = Quaternion.Euler(calcRot);
-		estadoAtual = transform.rotation.eulerAngles.y / (360 * nMaxTurns);
+		estadoAtual = (nTurns + transform.rotation.eulerAngles.y / 360) / nMaxTurns;
 		activatedObj.status = estadoAtual;
 		if(  calcRot.y > 359){
 			calcRot.y = 0;
 			transform.rotation = Quaternion.Euler(calcRot);
 			nTurns = nTurns + 1;
-			activatedObj.status = 1.0f;
+			activatedObj.status = (float)nTurns / nMaxTurns;
 		}
 		player.transform.GetChild(0).animation.Play ("push");
 	}
@@ -168,13 +168,13 @@ public class TurnWheel : MonoBehaviour
 			Vector3 calcRot = transform.rotation.eulerAngles;
 			calcRot.y = calcRot.y + Time.deltaTime * rotationSpeed;
 			transform.rotation = Quaternion.Euler(calcRot);
-			estadoAtual = transform.rotation.eulerAngles.y / (360 * nMaxTurns);
+			estadoAtual = (nTurns + transform.rotation.eulerAngles.y / 360) / nMaxTurns;
 			activatedObj.status = estadoAtual;
 			if(  calcRot.y > 359){
 				calcRot.y = 0;
 				transform.rotation = Quaternion.Euler(calcRot);
 				nTurns = nTurns + 1;
-				activatedObj.status = 1.0f;
+				activatedObj.status = (float)nTurns / nMaxTurns;
 				yield break;
 			}
 			animator.SetBool ("WheelPush", true);

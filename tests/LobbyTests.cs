@@ -79,5 +79,8 @@ public class LobbyTests
 		Host.Press(KeyCode.Return);
 		Assert.Same(lobby.mainScreen, lobby.tvScreen.renderer.material);
 		Assert.False(lobby.soundOn.activeSelf);
+		Host.Press(KeyCode.Backspace);
+		Host.Click(lobby.soundOn);
+		Assert.False(AudioListener.pause);
 	}
 }

@@ -136,7 +136,7 @@ public class WorldTests
 		bm.places = new[] { Point("Place0", new Vector3(0, 0, 20)) };
 		bm.caravel = Host.Prefab(new GameObject("Caravel"));
 		bm.caravel.AddComponent<MorteCaravel>().vida = 2;
-		GameObject ship = (GameObject)Object.Instantiate(bm.caravel, bm.places[0].position, Quaternion.identity);
+		GameObject ship = (GameObject)Object.Instantiate(bm.caravel, bm.places[0].position, Quaternion.Euler(0, 90, 0));
 		ship.GetComponent<MorteCaravel>().bm = bm;
 		GameObject cube = new GameObject("ParticlesCube");
 		cube.transform.parent = ship.transform;
@@ -156,6 +156,8 @@ public class WorldTests
 		ship.SendMessage("Dmg");
 		Host.Run(1);
 		Assert.True(ship.transform.position.y < -5);
+		Assert.Equal(90, ship.transform.eulerAngles.y, 1);
+		Assert.Equal(335, ship.transform.eulerAngles.z, 0);
 		Host.Run(2.1f);
 		Assert.True(ship == null);
 		GameObject next = GameObject.Find("Caravel(Clone)(Clone)") ?? GameObject.Find("Caravel(Clone)");
@@ -282,7 +284,7 @@ public class WorldTests
 		TurnWheel tw = wheel.AddComponent<TurnWheel>();
 		tw.teclaDeAtivacao = KeyCode.E;
 		tw.teclaDeInteracao = KeyCode.R;
-		tw.nMaxTurns = 1;
+		tw.nMaxTurns = 2;
 		tw.rotationSpeed = 360;
 		tw.helpEnter = Host.Blank("HelpEnter");
 		tw.helpUse = Host.Blank("HelpUse");
@@ -299,11 +301,14 @@ public class WorldTests
 		Assert.False(Scenes.movement.isControllable);
 		Host.KeyDown(KeyCode.R);
 		Host.Run(0.5f);
-		Assert.InRange(gate.model.transform.position.y, 1.5f, 2.5f);
+		Assert.InRange(gate.model.transform.position.y, 0.5f, 1.5f);
 		Host.Run(0.6f);
+		Assert.Equal(1, tw.nTurns);
+		Assert.InRange(gate.model.transform.position.y, 2, 2.5f);
+		Host.Run(1);
 		Host.KeyUp(KeyCode.R);
 		Host.Step();
-		Assert.Equal(1, tw.nTurns);
+		Assert.Equal(2, tw.nTurns);
 		Assert.Equal(4, gate.model.transform.position.y, 2);
 		Assert.Null(P.parent);
 		Assert.True(Scenes.movement.isControllable);
