@@ -281,6 +281,9 @@ public class WorldTests
 		wheel.transform.position = new Vector3(0, 0, 5);
 		wheel.AddComponent<AudioSource>();
 		for (int i = 1; i <= 4; i++) Scenes.Child("Pos" + i, wheel, new Vector3(0, 0, -1));
+		GameObject area = Scenes.Box("Area1", new Vector3(0, 0.5f, 3), Vector3.one, true);
+		area.transform.parent = wheel.transform;
+		area.AddComponent<TurnWheelTrigger>().area = 1;
 		TurnWheel tw = wheel.AddComponent<TurnWheel>();
 		tw.teclaDeAtivacao = KeyCode.E;
 		tw.teclaDeInteracao = KeyCode.R;
@@ -293,7 +296,11 @@ public class WorldTests
 		tw.activatedObj = gate;
 		Host.Step();
 
-		wheel.SendMessage("SetPlayerEntered", 1);
+		Host.Press(KeyCode.E);
+		Host.Run(0.3f);
+		Assert.Null(P.parent);
+		P.position = new Vector3(0, 0, 3);
+		Host.Step();
 		Host.Press(KeyCode.E);
 		Host.Run(0.3f);
 		Assert.Equal(new Vector3(0, 0, 4), P.position);
