@@ -28,7 +28,7 @@ public class Ball : MonoBehaviour {
 			rigidbody.isKinematic = true;
 			collider.isTrigger = true;
 			Destroy(gameObject,1.4f);
-
+			break;
 		}
 		
 	}

@@ -184,8 +184,8 @@ public class BossController : MonoBehaviour {
 	
 	public IEnumerator makeRangeAtkPirate () {
 		yield return new WaitForSeconds(0);
-		Vector3 forw = father.transform.TransformDirection(Vector3.forward);
 		father.transform.LookAt(new Vector3(player.transform.position.x, father.transform.position.y , player.transform.position.z));
+		Vector3 forw = father.transform.TransformDirection(Vector3.forward);
 
 		GameObject arrowInstantiated = Instantiate(arrow, pivotWeapon.transform.position,pivotWeapon.transform.rotation) as GameObject;
 		

@@ -25,6 +25,7 @@ public class EnemyAttack : MonoBehaviour {
 	void OnTriggerEnter (Collider other) {
 		switch(other.tag){
 		case "Player":
+			StopCoroutine("sendRun");
 			if(!stockAtk && !isAtkStock){
 			playerIsNear=true;
 			enemy.GetComponent<EnemyController>().idleTime();
@@ -52,10 +53,10 @@ public class EnemyAttack : MonoBehaviour {
 			if(!stockAtk){
 			playerIsNear=false;
 			enemy.GetComponent<EnemyController>().idleTime();
-			StartCoroutine(sendRun());
+			StartCoroutine("sendRun");
 			}else{
 				enemy.GetComponent<EnemyController>().idleTime();
-				StartCoroutine(sendRun());
+				StartCoroutine("sendRun");
 			}
 			break;
 		}

@@ -225,7 +225,8 @@ public class EnemyController : MonoBehaviour {
 
 		attackTime = false;
 		enemySt = EnemyState.run;
-		StartCoroutine(stopChasing());
+		StopCoroutine("stopChasing");
+		StartCoroutine("stopChasing");
 	}
 		
 

@@ -35,13 +35,13 @@ public class GetItem : MonoBehaviour {
 					if (other.gameObject.GetComponent<LifeManager> () .gotKey == true) {
 					}
 				}
-				else
+				else {
 				if (other.gameObject.GetComponent<LifeManager>() .gotCompass == true) {
 					compass.gameObject.SetActive (true);
 				}
-				else
 				if (other.gameObject.GetComponent<LifeManager>() .gotMap == true) {
 					map.gameObject.SetActive (true);
+				}
 				}
 				if (isThisCanonPirate == true) {
 				if (other.gameObject.GetComponent<LifeManager> () .gotBombAmmo == true) {

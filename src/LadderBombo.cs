@@ -103,7 +103,7 @@ public class LadderBombo : MonoBehaviour
             player = GameObject.FindGameObjectWithTag("Player");
         }
 
-        if(!playerModel)
+        if(!playerModel && player)
         {
             foreach (Transform child in player.transform)
             {
@@ -115,6 +115,11 @@ public class LadderBombo : MonoBehaviour
                     Debug.Log("ACHEI: " + child.gameObject.name);
                 }
             }
+        }
+
+        if(!playerAnimator)
+        {
+            return;
         }
 
         // Forces animator layer 2 to full weight every frame.
@@ -180,7 +185,7 @@ public class LadderBombo : MonoBehaviour
     {
         Destroy(bombReal);
         // Uses bombPoints[1] as the blast spot, so bombPoints needs at least two entries.
-        ParticleHelper.SpawParticle(ParticlesE.CannonBallHit, bombPoints[1].position, bombPoints[1].rotation);
+        ParticleHelper.SpawParticle(bombParticle, bombPoints[1].position, bombPoints[1].rotation);
     }
 
     /// <summary>

@@ -389,7 +389,7 @@ public class LifeManager : MonoBehaviour {
 		}
 		else if (useButton.PressBeganThisFrame  && canShootCannon){
 			cannonType.GetComponent<ShootSpaceCanon>().fire();
-			StartCoroutine(enableShoot());
+			StartCoroutine("enableShoot");
 		}
 	}
 

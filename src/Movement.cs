@@ -382,14 +382,14 @@ public class Movement : MonoBehaviour {
 				if(shootInfo.IsTag("range")) {
 					isPlayingShoot = true;
 				} else {
-					isPlayingShoot = true;
+					isPlayingShoot = false;
 				}
 
 				anim.SetLayerWeight(4, 1);
 				
 				if(!useTouch) {
 					if((Input.GetKeyDown(KeyCode.X)) && !hasGrabed && canShootAgain) {
-						if(!isPlayingAtaq1 || !isPlayingAtaq2) {
+						if(!isPlayingAtaq1 && !isPlayingAtaq2) {
 							anim.SetBool("Shoot", true);
 							StartCoroutine("CancelShoot");
 							StartCoroutine("Shoot");
@@ -403,7 +403,7 @@ public class Movement : MonoBehaviour {
 					}
 				} else {
 					if(buttonRanged.PressBeganThisFrame && !hasGrabed && canShootAgain) {
-						if(!isPlayingAtaq1 || !isPlayingAtaq2) {
+						if(!isPlayingAtaq1 && !isPlayingAtaq2) {
 							anim.SetBool("Shoot", true);
 							StartCoroutine("CancelShoot");
 							StartCoroutine("Shoot");

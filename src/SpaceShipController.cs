@@ -348,7 +348,8 @@ public class SpaceShipController : MonoBehaviour
 	{
 		switch (other.tag) {
 		case "SpaceCannonBall":
-			ApplyDamageSpace ();
+			if (shipLife > 0)
+				ApplyDamageSpace ();
 			break;
 		}
 	}

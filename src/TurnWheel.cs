@@ -44,7 +44,7 @@ public class TurnWheel : MonoBehaviour
 		if(!player && GameObject.FindGameObjectWithTag ("Player")){
 			player = GameObject.FindGameObjectWithTag ("Player");
 		}
-		if(!playerModel || !animator){
+		if((!playerModel || !animator) && player){
 			foreach (Transform child in player.transform)
 			 {
 				 if(child.GetComponent<Animator>() != null){
@@ -59,6 +59,7 @@ public class TurnWheel : MonoBehaviour
 		pos4 = transform.FindChild("Pos4").gameObject;
 		if(player == null || pos1 == null || pos2 == null){
 			Debug.LogError("Serious shit");
+			return;
 		}
 		nTurns = 0;
 		canInteractWith = false;	
@@ -71,7 +72,7 @@ public class TurnWheel : MonoBehaviour
 		if(!player && GameObject.FindGameObjectWithTag ("Player")){
 			player = GameObject.FindGameObjectWithTag ("Player");
 		}
-		if(!playerModel || !animator){
+		if((!playerModel || !animator) && player){
 			foreach (Transform child in player.transform)
 			 {
 				 if(child.GetComponent<Animator>() != null){
@@ -113,7 +114,7 @@ public class TurnWheel : MonoBehaviour
 			player.GetComponent<Movement>().SetWeaponRender(false, false);
 			animator.speed = 1;
 			animator.SetBool ("WheelPush", true);
-			if(usingSound!=null){
+			if(usingSound!=null && !audio.isPlaying){
 				audio.clip = usingSound;
 				audio.Play();
 			}
@@ -175,7 +176,9 @@ public class TurnWheel : MonoBehaviour
 				transform.rotation = Quaternion.Euler(calcRot);
 				nTurns = nTurns + 1;
 				activatedObj.status = (float)nTurns / nMaxTurns;
-				yield break;
+				if(nTurns >= nMaxTurns){
+					yield break;
+				}
 			}
 			animator.SetBool ("WheelPush", true);
 			Debug.Log("Girando");

@@ -47,6 +47,19 @@ public class EnemyTests
 	}
 
 	[Fact]
+	public void AShotEnemyKeepsOneRhythmOfRunningAndWaiting()
+	{
+		EnemyController ec = Scenes.Enemy(new Vector3(0, 0, 30));
+		Animator anim = ec.GetComponent<Animator>();
+		Host.Run(1);
+		Scenes.Shoot(ec.gameObject);
+		Host.Run(8.5f);
+		Assert.False(anim.GetBool("Run"));
+		Host.Run(1);
+		Assert.True(anim.GetBool("Run"));
+	}
+
+	[Fact]
 	public void EnteringTheAreaLocksItSpawnsTheWaveAndTheLocksGoWhenAllAreDead()
 	{
 		SceneMasterIA ia = new GameObject("__SceneMasterIA").AddComponent<SceneMasterIA>();
@@ -153,9 +166,12 @@ public class EnemyTests
 		bc.arrow = bomb;
 		Host.Step();
 		P.position = bc.father.transform.position - new Vector3(0, 0, 1);
-		Host.Run(1.3f);
+		Host.Run(0.2f);
+		P.position = bc.father.transform.position + new Vector3(1.5f, 0, 0);
+		Host.Run(1.1f);
 		GameObject thrown = GameObject.Find("Bomb(Clone)");
-		Assert.NotNull(thrown);
+		Assert.True(thrown.rigidbody.velocity.x > 0.5f);
+		Assert.Equal(0, thrown.rigidbody.velocity.z, 2);
 		Assert.True(bc.animation.IsPlaying("attack_bomb"));
 		Host.Run(1.2f);
 		Assert.True(thrown == null);

@@ -87,6 +87,7 @@ public class PlayerTests
 		Assert.Empty(Scenes.movement.listaAtaqs);
 
 		Scenes.movement.useTouch = false;
+		anim.SetStateTag(1, "emptyMelee");
 		Host.Press(KeyCode.X);
 		Host.Run(0.1f);
 		GameObject shot = GameObject.FindGameObjectWithTag("RangedWeapon");

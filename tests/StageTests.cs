@@ -143,6 +143,7 @@ public class StageTests
 		life.posTable.position = new Vector3(3, 1, 3);
 		GetItem getItem = Scenes.Box("GetItem", new Vector3(0, 0.5f, 3), Vector3.one, true).AddComponent<GetItem>();
 		Host.Fill(getItem).compass.SetActive(false);
+		getItem.map.SetActive(false);
 
 		GameObject patio = life.lockPatio;
 		Scenes.Touch("Compass");
@@ -158,9 +159,11 @@ public class StageTests
 		Assert.InRange(arrow.transform.position.y, 1.1f, 1.5f);
 		Host.Run(5);
 
+		life.gotMap = true;
 		Scenes.player.transform.position = new Vector3(0, 0, 3);
 		Host.Step();
 		Assert.True(getItem.compass.activeSelf);
+		Assert.True(getItem.map.activeSelf);
 
 		Scenes.Touch("Table");
 		Assert.True(life.tableCompass.activeSelf);

@@ -96,11 +96,13 @@ public class WorldTests
 		Assert.Equal(4, sc.shipLife);
 		Host.Run(0.7f);
 		Scenes.Press("Interact");
+		P.position = Vector3.zero;
 		Host.Run(0.3f);
 		Assert.Equal(0, sc.shipLife);
 		Host.Run(1);
 		Assert.True(ship == null);
 		Assert.NotNull(GameObject.Find("dropItem(Clone)"));
+		Assert.False(Scenes.life.canShootCannon);
 	}
 
 	[Fact]
@@ -261,6 +263,11 @@ public class WorldTests
 		l.bombTime = 0.5f;
 		l.upTime = 1;
 		l.exitTime = 0.5f;
+		l.player = null;
+		l.playerAnimator = null;
+		Scenes.player.tag = "Untagged";
+		Host.Step();
+		Scenes.player.tag = "Player";
 		WalkToLadder();
 		Scenes.Press("Interact");
 		Host.Run(0.5f);
@@ -272,10 +279,11 @@ public class WorldTests
 		Host.Run(1);
 		Assert.Equal(3.5f, P.position.z, 2);
 		Assert.True(Scenes.movement.isControllable);
+		Assert.Equal(new[] { "Nao encontrado modelo do player" }, Host.Errors);
 	}
 
-	[Fact]
-	public void TurningTheWheelRaisesItsObjectAndLetsThePlayerGoAfterItsTurns()
+	// A wheel at z 5 turning twice, with its four places, its area-1 trigger and the gate it raises 4 units.
+	static TurnWheel Wheel(out TurnWheelActivatedBy gate)
 	{
 		GameObject wheel = new GameObject("Wheel");
 		wheel.transform.position = new Vector3(0, 0, 5);
@@ -291,10 +299,22 @@ public class WorldTests
 		tw.rotationSpeed = 360;
 		tw.helpEnter = Host.Blank("HelpEnter");
 		tw.helpUse = Host.Blank("HelpUse");
-		TurnWheelActivatedBy gate = Host.Fill(new GameObject("Gate").AddComponent<TurnWheelActivatedBy>());
+		gate = Host.Fill(new GameObject("Gate").AddComponent<TurnWheelActivatedBy>());
 		gate.pos2.transform.position = new Vector3(0, 4, 0);
 		tw.activatedObj = gate;
+		return tw;
+	}
+
+	[Fact]
+	public void TurningTheWheelRaisesItsObjectAndLetsThePlayerGoAfterItsTurns()
+	{
+		TurnWheelActivatedBy gate;
+		TurnWheel tw = Wheel(out gate);
+		Transform wheel = tw.transform;
+		Scenes.player.tag = "Untagged";
 		Host.Step();
+		Host.Step();
+		Scenes.player.tag = "Player";
 
 		Host.Press(KeyCode.E);
 		Host.Run(0.3f);
@@ -304,7 +324,7 @@ public class WorldTests
 		Host.Press(KeyCode.E);
 		Host.Run(0.3f);
 		Assert.Equal(new Vector3(0, 0, 4), P.position);
-		Assert.Same(wheel.transform, P.parent);
+		Assert.Same(wheel, P.parent);
 		Assert.False(Scenes.movement.isControllable);
 		Host.KeyDown(KeyCode.R);
 		Host.Run(0.5f);
@@ -315,6 +335,22 @@ public class WorldTests
 		Host.Run(1);
 		Host.KeyUp(KeyCode.R);
 		Host.Step();
+		Assert.Equal(2, tw.nTurns);
+		Assert.Equal(4, gate.model.transform.position.y, 2);
+		Assert.Null(P.parent);
+		Assert.True(Scenes.movement.isControllable);
+	}
+
+	[Fact]
+	public void AnAutoWheelTurnsAllItsTurnsByItself()
+	{
+		TurnWheelActivatedBy gate;
+		TurnWheel tw = Wheel(out gate);
+		tw.isAuto = true;
+		P.position = new Vector3(0, 0, 3);
+		Host.Step();
+		Host.Press(KeyCode.E);
+		Host.Run(2.5f);
 		Assert.Equal(2, tw.nTurns);
 		Assert.Equal(4, gate.model.transform.position.y, 2);
 		Assert.Null(P.parent);
