@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 
 public class EnemyController : MonoBehaviour {
@@ -48,7 +47,6 @@ public class EnemyController : MonoBehaviour {
 	public bool isPirate;
 	public bool isSamurai;
 	public bool isSpace;
-	static Dictionary<string,int> ea;
 
 	void Start () {
 	

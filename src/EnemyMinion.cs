@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 
 public class EnemyMinion : MonoBehaviour {
 	
@@ -8,8 +7,6 @@ public class EnemyMinion : MonoBehaviour {
 	public GameObject meshHead;
 	public ParticlesE particulaDeMorte;
 
-    static Dictionary<string, int> ds;
-	
 	// Use this for initialization
 	void Start () {
     }

@@ -143,10 +143,6 @@ public class LifeManager : MonoBehaviour {
 	public GameObject unlockKey;
 	private VCButtonBase useButton;
 
-	static Dictionary<string,int> em;
-	static Dictionary<string,int> en;
-	static Dictionary<string,int> eo;
-	
 	// Use this for initialization
 
 	IEnumerator Start () {
