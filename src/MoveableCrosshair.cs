@@ -31,13 +31,13 @@ public class MoveableCrosshair : MonoBehaviour
         area.transform.position = new Vector3(area.transform.position.x, transform.position.y, area.transform.position.z);
     }
 
-    int Update()
+    void Update()
     {
         if(!canMove)
         {
             gameObject.renderer.enabled = false;
             // Hides the crosshair and skips all movement while aiming is off.
-            return 0;
+            return;
         }
 
         gameObject.renderer.enabled = true;
@@ -131,7 +131,5 @@ public class MoveableCrosshair : MonoBehaviour
 
         // Recorded after movement for inspection; it doesn't feed back into the steps.
         distance = Vector3.Distance(transform.position, area.transform.position);
-
-        return 0;
     }
 }

@@ -73,10 +73,10 @@ public class MovementV1 : MonoBehaviour {
 		SetWeaponRender(true, false);
 	}
 	
-	int Update () {
+	void Update () {
 
 	if(!isActive) {
-		return 0;
+		return;
 	}
 	
 	speed = rigidbody.velocity.magnitude;
@@ -253,8 +253,6 @@ public class MovementV1 : MonoBehaviour {
 			grabedItem.transform.parent = null;
 			grabedItem.rigidbody.isKinematic = false;
 		}
-		
-		return 0;
 	}
 	
 	void CheckColision () {
