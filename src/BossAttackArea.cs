@@ -7,7 +7,7 @@ public class BossAttackArea : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		kindOfBoss = (transform.parent.gameObject.GetComponent<BossController>() as BossController).kindOfBoss;		
+		kindOfBoss = transform.parent.gameObject.GetComponent<BossController>().kindOfBoss;		
 	}
 	
 	// Update is called once per frame
@@ -18,7 +18,7 @@ public class BossAttackArea : MonoBehaviour {
 	void  OnTriggerEnter ( Collider other  ){
 	switch(other.tag){
 			case "Player":
-				(transform.parent.gameObject.GetComponent<BossController>() as BossController).makeMeleeAtk ();
+				transform.parent.gameObject.GetComponent<BossController>().makeMeleeAtk ();
 				break;
 			}
 	}
@@ -27,7 +27,7 @@ public class BossAttackArea : MonoBehaviour {
 		switch(other.tag){
 			case "Player":
 			if(kindOfBoss != 3){
-				StartCoroutine((transform.parent.gameObject.GetComponent<BossController>() as BossController).makeDecisions());
+				StartCoroutine(transform.parent.gameObject.GetComponent<BossController>().makeDecisions());
 			}
 				break;
 			}

@@ -67,9 +67,9 @@ public class ScoreMaster : MonoBehaviour {
         for (int a = 0; a <= finalScore; a++) {
             winScore.text = a.ToString ();
 
-            float tempPer = ((a * 100) / maxP);
+            int tempPer = ((a * 100) / maxP);
 
-            switch ((int)tempPer) {
+            switch (tempPer) {
 
                 case 30:
                 star1.renderer.material = starFull;

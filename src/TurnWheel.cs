@@ -23,7 +23,7 @@ public class TurnWheel : MonoBehaviour
 	public TurnWheelActivatedBy activatedObj;
 	public bool isAuto = false;
 	public bool lockInteraction = false;
-	[RangeAttribute(0.0f, 360.0f)]
+	[Range(0.0f, 360.0f)]
 	public float angle1;
 	public float estadoAtual = 0.0f;
 	public GameObject helpEnter = null;
