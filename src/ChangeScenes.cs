@@ -14,15 +14,10 @@ public Camera main2;
 		yield return new WaitForSeconds (0.5f);
 		
 		
-		string temp = nextScene;
-		async =Application.LoadLevelAsync (temp);
+		async =Application.LoadLevelAsync (nextScene);
 
 		while (!async.isDone) {
 
-			float tempPos = (async.progress * 5.26f) / 1;
-			
-			tempPos = 5.46f - tempPos;
-			
 			yield return new WaitForSeconds(2);
 		}
 	

@@ -146,7 +146,7 @@ public class EnemyController : MonoBehaviour {
 		mesh.renderer.material.SetColor("_Color", Color.white);
 		meshHead.renderer.material.SetColor("_Color", Color.white);
 		//an object that indicates a little bit of blood where the enemy have been hit
-		GameObject party = Instantiate(partReceiveDmg,new Vector3(transform.position.x,transform.position.y+0.4f,transform.position.z),partReceiveDmg.transform.rotation) as GameObject;
+		Instantiate(partReceiveDmg,new Vector3(transform.position.x,transform.position.y+0.4f,transform.position.z),partReceiveDmg.transform.rotation);
 	
 	}
 
@@ -297,7 +297,6 @@ public class EnemyController : MonoBehaviour {
 	public void calcPerStartAtk_L(float waitTime){
 
 		int random = Random.Range(0,100);
-		Vector3 forward = father.transform.TransformDirection(Vector3.forward);
 		father.transform.LookAt(new Vector3(player.transform.position.x, father.transform.position.y, player.transform.position.z));
 		if(random >= 0 && random <= porcentagemParaIniciarAtk){
 			
@@ -317,7 +316,6 @@ public class EnemyController : MonoBehaviour {
 	public void calcPerStartAtk(float waitTime){
 
 		int random = Random.Range(0,100);
-		Vector3 forward = father.transform.TransformDirection(Vector3.forward);
 		father.transform.LookAt(new Vector3(player.transform.position.x, father.transform.position.y, player.transform.position.z));
 		if(random >= 0 && random <= porcentagemParaIniciarAtk){
 			

@@ -191,26 +191,22 @@ public class TurnWheel : MonoBehaviour
 		animator.SetBool ("WheelPush", true);
 		showedUseHelp = false;
 		if(currentArea == 1){
-			Vector3 tempPos = pos1.transform.position;
-			iTween.MoveTo (player, iTween.Hash("position", tempPos, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
+			iTween.MoveTo (player, iTween.Hash("position", pos1.transform.position, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
 			player.transform.rotation = pos1.transform.rotation;
 			player.transform.parent = transform;
 		}
 		if(currentArea == 2){
-			Vector3 tempPos = pos2.transform.position;
-			iTween.MoveTo (player, iTween.Hash("position", tempPos, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
+			iTween.MoveTo (player, iTween.Hash("position", pos2.transform.position, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
 			player.transform.rotation = pos2.transform.rotation;
 			player.transform.parent = transform;
 		}
 		if(currentArea == 3){
-			Vector3 tempPos = pos3.transform.position;
-			iTween.MoveTo (player, iTween.Hash("position", tempPos, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
+			iTween.MoveTo (player, iTween.Hash("position", pos3.transform.position, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
 			player.transform.rotation = pos3.transform.rotation;
 			player.transform.parent = transform;
 		}
 		if(currentArea == 4){
-			Vector3 tempPos = pos4.transform.position;
-			iTween.MoveTo (player, iTween.Hash("position", tempPos, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
+			iTween.MoveTo (player, iTween.Hash("position", pos4.transform.position, "time", 0.2f, "oncompletetarget", gameObject, "oncomplete", "setIteract", "easetype", "linear"));
 			player.transform.rotation = pos4.transform.rotation;
 			player.transform.parent = transform;
 		}
