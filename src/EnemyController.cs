@@ -260,22 +260,22 @@ public class EnemyController : MonoBehaviour {
 
 	public void walkAround(){
 
-		float a = Random.Range(1f,1.5f);
-		float b = Random.Range(1f,1.5f);
-		int c = Random.Range(0,100);
-		if(c >= 0 && c < 25){
-			posToWalkAround = new Vector3(father.transform.position.x + a, father.transform.position.y, father.transform.position.z + b);
+		float offsetX = Random.Range(1f,1.5f);
+		float offsetZ = Random.Range(1f,1.5f);
+		int randomChance = Random.Range(0,100);
+		if(randomChance >= 0 && randomChance < 25){
+			posToWalkAround = new Vector3(father.transform.position.x + offsetX, father.transform.position.y, father.transform.position.z + offsetZ);
 
-		}else if(c >= 25 && c < 50){
+		}else if(randomChance >= 25 && randomChance < 50){
 
-			posToWalkAround = new Vector3(father.transform.position.x - a, father.transform.position.y, father.transform.position.z + b);
+			posToWalkAround = new Vector3(father.transform.position.x - offsetX, father.transform.position.y, father.transform.position.z + offsetZ);
 
-		}else if(c >= 50 && c < 75){
+		}else if(randomChance >= 50 && randomChance < 75){
 
-			posToWalkAround = new Vector3(father.transform.position.x + a, father.transform.position.y, father.transform.position.z - b);
+			posToWalkAround = new Vector3(father.transform.position.x + offsetX, father.transform.position.y, father.transform.position.z - offsetZ);
 
 		}else{
-			posToWalkAround = new Vector3(father.transform.position.x - a, father.transform.position.y, father.transform.position.z - b);
+			posToWalkAround = new Vector3(father.transform.position.x - offsetX, father.transform.position.y, father.transform.position.z - offsetZ);
 
 		}
 

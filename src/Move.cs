@@ -29,7 +29,7 @@ public class Move : MonoBehaviour
 		v = touchAxis.y;
 		// The input becomes (v,0,-h), is rotated by the camera, then x and z are swapped with one
 		// sign flipped; no gravity is applied.
-		Vector3 test1 = Camera.mainCamera.transform.TransformDirection (new Vector3(v,0,-h));
-		cc.Move (new Vector3(-test1.z,0,test1.x)*Time.deltaTime);
+		Vector3 direction = Camera.mainCamera.transform.TransformDirection (new Vector3(v,0,-h));
+		cc.Move (new Vector3(-direction.z,0,direction.x)*Time.deltaTime);
 	}
 }

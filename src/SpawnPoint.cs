@@ -64,8 +64,8 @@ public class SpawnPoint : MonoBehaviour {
 				}
 
 				yield return new WaitForSeconds (0.5f);
-				GameObject temp = Instantiate (enemy, instPos, Quaternion.Euler (new Vector3 (0, 160, 0))) as GameObject;
-				temp.GetComponentInChildren<EnemyController>().spawFather=gameObject;
+				GameObject newEnemy = Instantiate (enemy, instPos, Quaternion.Euler (new Vector3 (0, 160, 0))) as GameObject;
+				newEnemy.GetComponentInChildren<EnemyController>().spawFather=gameObject;
 				yield return new WaitForSeconds (timeBetweenSpawn);
 				amountUsed = amountUsed + 1;
 			}
@@ -85,10 +85,10 @@ public class SpawnPoint : MonoBehaviour {
 	
 	public void countEnemys ()
 	{
-		GameObject[] temp = GameObject.FindGameObjectsWithTag ("Enemy");
-		if (temp.Length <= maxEnemysInAtk && amountUsed <= quantitySpawn && canSpawn) {
-			int temp2 = maxEnemysInAtk - temp.Length;
-			StartCoroutine (spawnProcess (amountUsed, amountUsed + temp2));
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+		if (enemies.Length <= maxEnemysInAtk && amountUsed <= quantitySpawn && canSpawn) {
+			int freeSlots = maxEnemysInAtk - enemies.Length;
+			StartCoroutine (spawnProcess (amountUsed, amountUsed + freeSlots));
 		}
 
 		StartCoroutine (checkEnemys ());
