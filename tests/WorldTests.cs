@@ -184,7 +184,7 @@ public class WorldTests
 		chase.run = true;
 		GameObject hopper = Scenes.Box("Hopper", new Vector3(-3, 0.5f, 0), Vector3.one, false);
 		hopper.AddComponent<Rigidbody>();
-		hopper.AddComponent<TTTTSE>();
+		hopper.AddComponent<FacePlayerAndJump>();
 		Host.Run(0.3f);
 		Assert.True(hopper.transform.position.y > 1);
 		Assert.Equal(Vector3.right, hopper.transform.forward);

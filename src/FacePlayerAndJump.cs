@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TTTTSE : MonoBehaviour {
+public class FacePlayerAndJump : MonoBehaviour {
 	public GameObject player;
 	
 	// Use this for initialization
