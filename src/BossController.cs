@@ -4,7 +4,7 @@ using System.Collections;
 public class BossController : MonoBehaviour {
 	 
 	
-	/* AA      propriedades de depend?ncias                AA */
+	/* AA      propriedades de dependências                AA */
 	
 	public GameObject father;
 	
@@ -34,8 +34,8 @@ public class BossController : MonoBehaviour {
 
 	public GameObject dropItem;
 	
-	/* AA          propriedades de configura??o             AA */
-	public int kindOfBoss = 1; /* caso seja "1" Samurai; caso seja "2" Chin?s; caso "3" Pirata [teste]*/
+	/* AA          propriedades de configuração             AA */
+	public int kindOfBoss = 1; /* caso seja "1" Samurai; caso seja "2" Chinês; caso "3" Pirata [teste]*/
 
 	public float timeToMakeDecisions = 1.0f;
 	public int decisionMelee = 50;

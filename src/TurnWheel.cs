@@ -110,7 +110,7 @@ public class TurnWheel : MonoBehaviour
 		}
 		if(canInteractWith){
 			animator.SetLayerWeight(3, 1.0f);
-			///AA        removendo armas da m?o para poder empurrar pelo espa?o trancado           AA///
+			///AA        removendo armas da mão para poder empurrar pelo espaço trancado           AA///
 			player.GetComponent<Movement>().SetWeaponRender(false, false);
 			animator.speed = 1;
 			animator.SetBool ("WheelPush", true);
@@ -224,7 +224,7 @@ public class TurnWheel : MonoBehaviour
 			audio.Play();
 		}
 		animator.SetBool("WheelPush", false);
-		///AA        devolvendo armas da m?o para poder voltar a batalha           AA///
+		///AA        devolvendo armas da mão para poder voltar a batalha           AA///
 		player.GetComponent<Movement>().SetWeaponRender(true, false);
 	}
 	
